@@ -3,6 +3,7 @@ using LogicSer;
 using PlanTable;
 using UnityEngine;
 using UnityEngine.UI;
+using Item = LogicSer.Item;
 
 /// <summary>
 /// Siege sign-up panel; only the guild leader holding the TouXiang item may submit.
