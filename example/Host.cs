@@ -223,6 +223,10 @@ public static class Host
         {
             line += " [input: " + input.text + "]";
         }
+        if (node.localPosition.x != 0)
+        {
+            line += " [moved to x " + node.localPosition.x + "]";
+        }
         Console.WriteLine(line);
         for (var i = 0; i < node.childCount; i++)
         {

@@ -28,4 +28,24 @@ public class TabTests
             Assert.True(s.Shown(Pages + "strengthen"));
         }
     }
+
+    [Fact]
+    public void LockedTabRefusesUntilLevelRisesAndDiscardedCheckNeverRefuses()
+    {
+        using (var s = new Session(world => world.Role.Level = 1))
+        {
+            Assert.True(s.Shown(Tabs + "3/lock"));
+            s.Do("toggle " + Tabs + "3 on");
+            Assert.False(s.Shown(Pages + "equipCollection"));
+            Assert.Equal("等级到达2级后解锁", s.Fly);
+
+            Assert.True(s.Shown(Tabs + "6/lock"));
+            s.Do("toggle " + Tabs + "6 on");
+            Assert.True(s.Shown(Pages + "instancePage"));
+
+            s.World.Role.Level = 2;
+            s.Do("toggle " + Tabs + "13 on", "click " + Pages + "practice/btnAwake", "toggle " + Tabs + "3 off", "toggle " + Tabs + "3 on");
+            Assert.True(s.Shown(Pages + "equipCollection"));
+        }
+    }
 }
