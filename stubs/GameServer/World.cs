@@ -110,7 +110,7 @@ namespace GameServerStub
             var guild = GuildOf(Role.Uid);
             foreach (var item in Role.Items)
             {
-                item.ItemType = TypeOf(item.ItemId);
+                item.ItemType = ItemShow.GetItemType(item.ItemId);
             }
             return new RoleData
             {
@@ -153,24 +153,6 @@ namespace GameServerStub
         }
 
         /// <summary>
-        /// From the Item table; a plain item when the row is missing.
-        /// </summary>
-        public static EquipType TypeOf(int itemId)
-        {
-            var cnf = PlanTable.ConfigManager.GetConfigById<PlanTable.Item>(itemId);
-            return cnf == null ? EquipType.ItemTypeItem : (EquipType)cnf.Kind;
-        }
-
-        /// <summary>
-        /// "itemId#count".
-        /// </summary>
-        public static (int id, long count) Parse(string item)
-        {
-            var parts = item.Split('#');
-            return (int.Parse(parts[0]), long.Parse(parts[1]));
-        }
-
-        /// <summary>
         /// Item 1 is gold.
         /// </summary>
         public long CountOf(int itemId)
@@ -180,12 +162,12 @@ namespace GameServerStub
 
         public bool Has(IEnumerable<string> items)
         {
-            return items.Select(Parse).GroupBy(p => p.id).All(g => CountOf(g.Key) >= g.Sum(p => p.count));
+            return items.Select(item => item.SplitAttribute()).GroupBy(p => p.itemId).All(g => CountOf(g.Key) >= g.Sum(p => p.count));
         }
 
         public void Take(IEnumerable<string> items)
         {
-            foreach (var (id, count) in items.Select(Parse))
+            foreach (var (id, count) in items.Select(item => item.SplitAttribute()))
             {
                 Take(id, count);
             }
@@ -219,7 +201,7 @@ namespace GameServerStub
 
         public void Give(IEnumerable<string> items)
         {
-            foreach (var (id, count) in items.Select(Parse))
+            foreach (var (id, count) in items.Select(item => item.SplitAttribute()))
             {
                 Give(id, count);
             }
@@ -235,7 +217,7 @@ namespace GameServerStub
                 Role.Gold += count;
                 return;
             }
-            var type = TypeOf(itemId);
+            var type = ItemShow.GetItemType(itemId);
             if (type >= EquipType.ItemTypeAliasItemMAX)
             {
                 var stack = Role.Items.FirstOrDefault(i => i.ItemId == itemId);
