@@ -263,6 +263,7 @@ public class Guild : MonoBehaviour
 
 
             int count = 0;
+            memberList.CloseAllChild();
             Utils.Find<Text>(guildMemberPage, "memberList/roleCount").text = string.Format("工会人数:{0}", personList.Count());
             foreach (var m in personList)
             {
@@ -289,8 +290,7 @@ public class Guild : MonoBehaviour
 
 
             int cnt = 0;
-            // The request list is cleared on each load; the member list is not cleared here and
-            // relies on row reuse.
+            // Both lists are cleared on each load, so rows left from the last fill are hidden.
             requestPage.CloseAllChild();
             foreach (var m in res.RequestList)
             {
@@ -370,6 +370,7 @@ public class Guild : MonoBehaviour
               {
                   ExtentOfTips.Fly("操作成功");
                   optionPage.gameObject.SetActive(false);
+                  loadGuildPage();
               });
           });
 

@@ -81,6 +81,16 @@ public class GuildTests
         Assert.Fail("no row " + name);
     }
 
+    /// <summary>The names of the shown rows, which must match 工会人数.</summary>
+    static string[] Roster(Session s)
+    {
+        var rows = s.At(Rows);
+        var names = Enumerable.Range(0, rows.childCount).Where(i => rows.GetChild(i).gameObject.activeSelf)
+            .Select(i => s.Text(Rows + i + "/roleName")).ToArray();
+        Assert.Equal("工会人数:" + names.Length, s.Text(M + "memberList/roleCount"));
+        return names;
+    }
+
     static void NoFly()
     {
         ExtentOfTips.Fly("");
@@ -202,6 +212,9 @@ public class GuildTests
             Assert.Equal("操作成功", s.Fly);
             Assert.False(s.Shown(M + "memberOption"));
             Assert.Null(g.Member(20005));
+            Assert.DoesNotContain("血色残阳", Roster(s));
+            Reload(s);
+            Assert.DoesNotContain("血色残阳", Roster(s));
             Tap(s, "风中追风");
             s.Do("click " + Opt + "guildMan");
             Assert.Equal(GuildPersonType.GuilderFu, g.Member(20006).Type);
