@@ -175,23 +175,31 @@ public static class Host
             Console.WriteLine("no active object at " + (words.Length > 1 ? words[1] : ""));
             return true;
         }
-        switch (verb)
+        // As in Unity, an exception from a UI event is logged and the program goes on.
+        try
         {
-            case "click":
-                target.GetComponent<Button>().onClick.Invoke();
-                break;
-            case "toggle":
-                target.GetComponent<Toggle>().isOn = words.Length > 2 && words[2] == "on";
-                break;
-            case "input":
-                target.GetComponent<InputField>().text = words.Length > 2 ? words[2] : "";
-                break;
-            case "pull":
-                target.GetComponent<EndlessScroll>().Pull(Direction.Bottom);
-                break;
-            default:
-                Console.WriteLine("unknown command " + verb);
-                return true;
+            switch (verb)
+            {
+                case "click":
+                    target.GetComponent<Button>().onClick.Invoke();
+                    break;
+                case "toggle":
+                    target.GetComponent<Toggle>().isOn = words.Length > 2 && words[2] == "on";
+                    break;
+                case "input":
+                    target.GetComponent<InputField>().text = words.Length > 2 ? words[2] : "";
+                    break;
+                case "pull":
+                    target.GetComponent<EndlessScroll>().Pull(Direction.Bottom);
+                    break;
+                default:
+                    Console.WriteLine("unknown command " + verb);
+                    return true;
+            }
+        }
+        catch (Exception e)
+        {
+            Debug.LogError(e);
         }
         Run(Settle);
         return true;

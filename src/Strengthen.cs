@@ -36,12 +36,13 @@ public class Strengthen : MonoBehaviour
                     ExtentOfTips.Fly("强化失败");
                 }
                 // Level and enhancement attributes are copied onto the local item on success and
-                // failure alike, then the cost is shown for level + 1.
+                // failure alike, then the materials and cost are shown for level + 1.
                 var item = itemSlot.GetItem();
                 item.Level = res.Level;
                 item.StrengthAttribute.Clear();
                 item.StrengthAttribute.AddRange(res.StrengthAttribute);
                 var cnf = PlanTable.ConfigManager.GetConfigById<PlanTable.EquipStrengthUp>(item.Level + 1);
+                OnEnable();
                 Refresh(cnf);
             });
         });
@@ -177,12 +178,18 @@ public class Strengthen : MonoBehaviour
 
     private void OnEnable()
     {
+        RemoveNeed();
         if (transform.Find("imgSlot").childCount == 0)
         {
             return;
         }
 
         var cnf = PlanTable.ConfigManager.GetConfigById<PlanTable.EquipStrengthUp>(transform.Find("imgSlot").GetChild(0).GetComponent<ItemSlot>().GetItem().Level + 1);
+        // No next level: the item is at max and needs no materials.
+        if (cnf == null)
+        {
+            return;
+        }
         var needArr = new List<Item>();
         // Each NeedItem entry is "itemId#count"; Count is used as a remaining-to-find counter
         // below.
@@ -197,13 +204,13 @@ public class Strengthen : MonoBehaviour
             needArr.Add(needItem);
         }
         var findArr = new List<Item>();
-        foreach (var item in ServerData.GetRoleData().Package.Items)
+        foreach (var need in needArr)
         {
-            foreach (var need in needArr)
+            foreach (var item in ServerData.GetRoleData().Package.Items)
             {
-                // One bag entry is taken per unit still needed, so a stack can appear more than
-                // once in findArr.
-                if (item.ItemId == need.ItemId && need.Count > 0)
+                // The bag entry is taken once per unit still needed, so findArr holds the units
+                // in NeedItem order and a stack appears once for each.
+                while (item.ItemId == need.ItemId && need.Count > 0)
                 {
                     need.Count--;
                     findArr.Add(item);
@@ -218,17 +225,10 @@ public class Strengthen : MonoBehaviour
                 break;
             }
             var item = findArr[i];
-            // The inner loop also advances i, so a stack fills up to four consecutive slots, each
-            // shown with count 1.
-            var it = item.Count > sum ? sum : item.Count;
-            for (var itn = 0; itn < it; itn++)
-            {
-                var nSlot = transform.Find(string.Format("imgSlot_{0}", i));
-                var node = GameObject.Instantiate(ResourcesLoader.getItemSlotPrefab(), nSlot).GetComponent<ItemSlot>();
-                node.Show(item.ItemId, 1);
-
-                i++;
-            }
+            // Each unit fills one slot, shown with count 1.
+            var nSlot = transform.Find(string.Format("imgSlot_{0}", i));
+            var node = GameObject.Instantiate(ResourcesLoader.getItemSlotPrefab(), nSlot).GetComponent<ItemSlot>();
+            node.Show(item.ItemId, 1);
         }
     }
 }

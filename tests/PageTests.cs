@@ -27,6 +27,17 @@ public class PageTests
         return s.At(slot + "/bg").GetComponent<Image>().color;
     }
 
+    /// <summary>The item in each material slot ("" when empty); a slot holds one ItemSlot at most.</summary>
+    static string[] Slots(Session s)
+    {
+        return Enumerable.Range(0, 4).Select(i =>
+        {
+            var slot = s.At(St + "imgSlot_" + i);
+            Assert.True(slot.childCount <= 1);
+            return slot.childCount == 0 ? "" : s.Text(St + "imgSlot_" + i + "/0/name");
+        }).ToArray();
+    }
+
     static ItemSlot NewSlot(Session s)
     {
         return Object.Instantiate(ResourcesLoader.getItemSlotPrefab(), s.At("GamePlay")).GetComponent<ItemSlot>();
@@ -190,13 +201,16 @@ public class PageTests
             s.Do(Open(12));
             s.Do("click " + St + "imgSlot", "click " + List + "0");
             Assert.Equal("装备79", s.Text(St + "imgSlot/0/name"));
-            Assert.Equal("物品55", s.Text(St + "imgSlot_0/0/name"));
+            Assert.Equal(new[] { "物品55", "", "", "" }, Slots(s));
             Assert.Equal("需要材料： 物品55x1", s.Text(St + "Text"));
+            s.Do("toggle " + Tabs + "12 off", "toggle " + Tabs + "12 on");
+            Assert.Equal(new[] { "物品55", "", "", "" }, Slots(s));
 
             s.Do("click " + St + "btnStrengthen");
             Assert.Equal("强化成功", s.Fly);
             Assert.Equal(1, s.World.Role.Items[0].Level);
             Assert.Equal("需要材料： 物品55x2", s.Text(St + "Text"));
+            Assert.Equal(new[] { "物品55", "物品55", "", "" }, Slots(s));
             s.World.StrengthenRate = 0;
             s.Do("click " + St + "btnStrengthen");
             Assert.Equal("强化失败", s.Fly);
@@ -207,7 +221,7 @@ public class PageTests
             Assert.Equal("移除", s.Text("Tips/itemShow/btn/Text"));
             s.Do("click Tips/itemShow/btn");
             Assert.Equal(0, s.At(St + "imgSlot").childCount);
-            Assert.Equal(0, s.At(St + "imgSlot_0").childCount);
+            Assert.Equal(new[] { "", "", "", "" }, Slots(s));
             Assert.Equal("材料：无", s.Text(St + "Text"));
         }
     }
@@ -224,6 +238,20 @@ public class PageTests
             s.Do("click " + List + "2");
             Assert.Equal("无法强化", s.Fly);
             Assert.Equal(0, s.At(St + "imgSlot").childCount);
+
+            s.Do("click " + St + "imgSlot", "click " + List + "1");
+            Assert.Equal(new[] { "物品55", "物品55", "物品55", "物品72" }, Slots(s));
+            s.World.StrengthenRate = 100;
+            s.Do("click " + St + "btnStrengthen", "click " + St + "btnStrengthen", "click " + St + "btnStrengthen");
+            Assert.Equal(5, s.World.Role.Items[1].Level);
+            Assert.Equal(new[] { "", "", "", "" }, Slots(s));
+            var stdout = System.Console.Out;
+            var log = new System.IO.StringWriter();
+            System.Console.SetOut(log);
+            s.Do("toggle " + Tabs + "12 off", "toggle " + Tabs + "12 on");
+            System.Console.SetOut(stdout);
+            Assert.DoesNotContain("[Error]", log.ToString());
+            Assert.Equal(new[] { "", "", "", "" }, Slots(s));
         }
     }
 

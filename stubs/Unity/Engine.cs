@@ -384,7 +384,15 @@ namespace UnityEngine
         internal void Call(LifecycleMethod which)
         {
             MethodInfo method = MethodsOf(GetType())[(int)which];
-            method?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null);
+            // As in Unity, a script's exception is logged and the frame goes on.
+            try
+            {
+                method?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null);
+            }
+            catch (Exception e)
+            {
+                Debug.LogError(e);
+            }
         }
 
         static MethodInfo[] MethodsOf(Type type)
