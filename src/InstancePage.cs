@@ -65,30 +65,12 @@ public class InstancePage : MonoBehaviour
         timeText = Utils.Find<Text>(gameUI.transform, "instanceBattlePage/time");
 
         instancePage = gameUI.transform.Find("instanceBattlePage");
-        var battle = Utils.Find<BattleInstance>(gameUI.transform, "instanceBattlePage/battle");
-        //退出当前副本
-        Utils.Btn(gameUI.transform.Find("instanceBattlePage/close"), () =>
-        {
-            ExtentOfTips.Confirm("是否确定退出副本？", () =>
-            {
-                var net = LogicService.GetInstance().net;
-                // Stamping the leave time here feeds the five-second re-entry check in
-                // LoadMapList, so it is set before the request rather than on reply.
-                GamePlay.instanceExistTime = UtilsExtend.CurTimeOfMills();
-                maskBtn.gameObject.SetActive(false);
-                net.SendAndListen<LogicSer.ReqGameInstanceLeave, LogicSer.ResGameInstanceLeave>(LogicSer.MsgId.GameInstanceLeave, res =>
-                {
-                    instancePage.gameObject.SetActive(false);
-                    battle.ClearAllMon(false);
-                }, true);
-
-            }, null);
-        });
     }
 
     private void OnEnable()
     {
-        if (thisCnf == null)
+        // The page is shared by kinds: a channel list of another kind also goes back to the list.
+        if (thisCnf == null || thisCnf.Kind != instanceType)
         {
             // 回到大世界副本界面
             loadBigWolrdList();
@@ -294,6 +276,26 @@ public class InstancePage : MonoBehaviour
             var battle = BattleAreaManager.GetBattle(LogicSer.BattleType.InstanceBattle);
             battle.index = key;
             battle.curMapCnf = cnf;
+            // Bound on entering, so leaving hides the mask of the page the dungeon was entered
+            // from.
+            //退出当前副本
+            Utils.Btn(gameUI.transform.Find("instanceBattlePage/close"), () =>
+            {
+                ExtentOfTips.Confirm("是否确定退出副本？", () =>
+                {
+                    var net = LogicService.GetInstance().net;
+                    // Stamping the leave time here feeds the five-second re-entry check in
+                    // LoadMapList, so it is set before the request rather than on reply.
+                    GamePlay.instanceExistTime = UtilsExtend.CurTimeOfMills();
+                    maskBtn.gameObject.SetActive(false);
+                    net.SendAndListen<LogicSer.ReqGameInstanceLeave, LogicSer.ResGameInstanceLeave>(LogicSer.MsgId.GameInstanceLeave, res =>
+                    {
+                        instancePage.gameObject.SetActive(false);
+                        battle.ClearAllMon(false);
+                    }, true);
+
+                }, null);
+            });
             instancePage.gameObject.SetActive(true);
         }, false);
 

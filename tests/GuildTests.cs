@@ -144,6 +144,9 @@ public class GuildTests
             }
             s.Do("input " + G + "guildList/tips/input 1234567890", "click " + G + "guildList/tips/btn");
             Assert.True(s.Shown("Tips/confirm"));
+            s.Do("input " + G + "guildList/tips/input 霸业天下", "click " + G + "guildList/tips/btn", "click Tips/confirm/ok");
+            Assert.True(s.Shown(G + "guildList"));
+            Assert.False(s.Shown(M));
         }
     }
 

@@ -153,7 +153,8 @@ public class MapTests
             Assert.Equal("进入需求等级 30 <color=yellow>PK地图</color>", s.Text(P + Rows + "3/desc"));
             Assert.False(s.Shown(P + Rows + "4"));
 
-            s.Do("toggle " + Tabs + "6 off", "toggle " + Tabs + "8 on");
+            s.Do("click " + P + Rows + "1/btn", "toggle " + Tabs + "6 off", "toggle " + Tabs + "8 on");
+            Assert.False(s.Shown(P + "childPage"));
             Assert.Equal("矿洞", s.Text(P + Rows + "0/name"));
             Assert.False(s.Shown(P + Rows + "1"));
 
@@ -202,8 +203,10 @@ public class MapTests
     [Fact]
     public void LeavingHidesTheBattlePageAndClearsRoles()
     {
-        using (var s = Open())
+        using (var s = Open(InGuild))
         {
+            s.Do("toggle " + Tabs + "6 off", "toggle " + Tabs + "7 on", "toggle " + G + "btnGroup/actBtn on",
+                "toggle " + Tabs + "7 off", "toggle " + Tabs + "6 on");
             Enter(s, 1, 0);
             Assert.Equal(9, Battle.RoleMap.Count);
             s.Do("click " + B + "close");
@@ -257,6 +260,13 @@ public class MapTests
     {
         using (var s = Open())
         {
+            s.Do("toggle " + Tabs + "6 off", "toggle " + Tabs + "8 on");
+            Enter(s, 0, 0);
+            s.Do("click Tips/items/ok");
+            Assert.False(s.Shown(B));
+            Assert.False(s.Shown(P + "mask"));
+            s.Do("toggle " + Tabs + "8 off", "toggle " + Tabs + "6 on");
+
             Enter(s, 3, 0);
             Assert.True(s.Shown("Tips/items"));
             s.Do("click Tips/items/cancel");

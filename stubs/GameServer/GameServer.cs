@@ -205,8 +205,8 @@ namespace GameServerStub
                             Requests = w.Applicants.Where(uid => w.GuildOf(uid) == null).ToList(),
                         };
                         w.Guilds.Add(guild);
+                        Send(s, id, new ResGuildCreateGuild { GuildId = guild.Id });
                     }
-                    Send(s, id, new ResGuildCreateGuild { GuildId = guild == null ? 0 : guild.Id });
                     Send(s, MsgId.RoleData, w.ToRoleData());
                     break;
                 }
@@ -462,7 +462,7 @@ namespace GameServerStub
         /// <summary>
         /// Pays the entry cost when no time is left on a timed map, puts the role on the channel,
         /// then replies and pushes the channels and the roles on the map. When the cost cannot be
-        /// paid the role stays out: LeftSec 0 and no roles push.
+        /// paid the role stays out: no reply and no roles push.
         /// </summary>
         void EnterMap(Stream s, ReqGameInstanceEnterMap req)
         {
@@ -504,7 +504,10 @@ namespace GameServerStub
                 w.InMap = map.Id;
                 w.InChannel = req.MId;
             }
-            Send(s, MsgId.GameInstanceEnterMap, new ResGameInstanceEnterMap { LeftSec = leftSec });
+            if (entered)
+            {
+                Send(s, MsgId.GameInstanceEnterMap, new ResGameInstanceEnterMap { LeftSec = leftSec });
+            }
             if (paid)
             {
                 Send(s, MsgId.RoleData, w.ToRoleData());
