@@ -208,9 +208,9 @@ public class Strengthen : MonoBehaviour
         {
             foreach (var item in ServerData.GetRoleData().Package.Items)
             {
-                // The bag entry is taken once per unit still needed, so findArr holds the units
-                // in NeedItem order and a stack appears once for each.
-                while (item.ItemId == need.ItemId && need.Count > 0)
+                // The bag entry is taken once per unit still needed, up to its own count, so
+                // findArr holds the held units in NeedItem order and a stack appears once for each.
+                for (var taken = 0; taken < item.Count && item.ItemId == need.ItemId && need.Count > 0; taken++)
                 {
                     need.Count--;
                     findArr.Add(item);

@@ -253,6 +253,12 @@ public class PageTests
             Assert.DoesNotContain("[Error]", log.ToString());
             Assert.Equal(new[] { "", "", "", "" }, Slots(s));
         }
+        using (var s = new Session(w => w.Role.Items.First(i => i.ItemId == 55).Count = 1))
+        {
+            s.Do(Open(12));
+            s.Do("click " + St + "imgSlot", "click " + List + "1");
+            Assert.Equal(new[] { "物品55", "物品72", "", "" }, Slots(s));
+        }
     }
 
     [Fact]
