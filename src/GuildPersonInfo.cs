@@ -34,6 +34,9 @@ public class GuildPersonInfo : MonoBehaviour
     public void Show(GuildPerson person)
     {
         show();
+        // A roster row has no accept or reject; the request overload shows them after this.
+        confirm.gameObject.SetActive(false);
+        cancel.gameObject.SetActive(false);
         roleName.text = person.Name;
         // A rank not in this switch leaves the title text from the row's last use.
         switch (person.TypeOfPerson)
@@ -63,8 +66,7 @@ public class GuildPersonInfo : MonoBehaviour
     }
 
     /// <summary>
-    /// Request rows only: shows accept and reject buttons, which the single-argument Show does not
-    /// touch, so a reused row keeps them visible.
+    /// Request rows only: shows accept and reject buttons, which the single-argument Show hides.
     /// </summary>
     public void Show(GuildPerson person, UnityEngine.Events.UnityAction confirm, UnityEngine.Events.UnityAction cancel)
     {

@@ -44,8 +44,8 @@ public class ItemSlot : MonoBehaviour
     }
 
     /// <summary>
-    /// Resets colour, check mark, name and take mark before checking the item, so a reused slot
-    /// does not keep what it showed last time.
+    /// Resets colours, check mark, name, count and take mark before checking the item, so a reused
+    /// slot does not keep what it showed last time.
     /// </summary>
     public ItemSlot Show(Item item)
     {
@@ -54,6 +54,8 @@ public class ItemSlot : MonoBehaviour
         SetCheck(false);
         gameObject.SetActive(true);
         itemName.text = "";
+        count.text = "";
+        bgImg.color = Color.white;
         sellMark.SetActive(false);
         // A missing item or a count of zero or less hides the slot instead of showing an empty
         // cell.

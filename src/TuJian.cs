@@ -13,8 +13,8 @@ public class TuJian : MonoBehaviour
 {
 
     /// <summary>
-    /// Static, so the grouping persists across instances; each Awake appends the configs again to
-    /// the same lists.
+    /// Static, so the grouping is shared by instances; each Awake clears it and groups the configs
+    /// again.
     /// </summary>
     static List<List<TujianShow>> listOfShow = new List<List<TujianShow>>();
     Transform content;
@@ -23,6 +23,7 @@ public class TuJian : MonoBehaviour
     private void Awake()
     {
         scroll = Utils.Find<EndlessScroll>(transform, "MonList");
+        listOfShow.Clear();
         foreach (var show in ConfigManager.GetConfigList<TujianShow>())
         {
             bool isAdd = false;
