@@ -50,7 +50,7 @@ public class EquipCollectionSlot : MonoBehaviour
         UIManager.GetInstance();
 
         // Runs on every later activation: hides the slot while the role level is below the unlock
-        // level, otherwise redraws it. Flash clears it once the set is complete.
+        // level, otherwise redraws it. Refresh clears it once the set is complete.
         enableEvent = delegate
         {
             if(cnf.LevelNeed > ServerData.GetRoleLv())
@@ -59,7 +59,7 @@ public class EquipCollectionSlot : MonoBehaviour
                 return;
             }
             gameObject.SetActive(true);
-            Flash(cnf, collection);
+            Refresh(cnf, collection);
         };
         // Activating here fires OnEnable, which runs the delegate just assigned before the level
         // check below.
@@ -92,10 +92,10 @@ public class EquipCollectionSlot : MonoBehaviour
 
         rewardContent.GetChild(0).GetComponent<Text>().text = string.Format("等级{0}时解锁\n普通奖励:{1}\n特殊奖励:\n{2}", cnf.LevelNeed, rewardString, specialRewardString);
 
-        Flash(cnf, collection);
+        Refresh(cnf, collection);
     }
 
-    void Flash(PlanTable.EquipShow cnf, LogicSer.EquipCollection collection)
+    void Refresh(PlanTable.EquipShow cnf, LogicSer.EquipCollection collection)
     {
         int index = 0;
         bool complete = false;

@@ -181,7 +181,7 @@ public class Guild : MonoBehaviour
     /// <summary>
     /// Clears the list before the reply so no rows from the last fetch stay visible while waiting.
     /// </summary>
-    void flashGuildList()
+    void refreshGuildList()
     {
         SocketTcp net = LogicService.GetInstance().net;
         net.SendDataToServer(MsgId.GuildList, null);
@@ -236,7 +236,7 @@ public class Guild : MonoBehaviour
         else
         {
 
-            flashGuildList();
+            refreshGuildList();
             guildList.gameObject.SetActive(true);
             guildMemberPage.gameObject.SetActive(false);
         }
@@ -413,11 +413,11 @@ public class Guild : MonoBehaviour
                   loadGuildPage();
               });
           });
-        var more = option.Find("giveMaster");
+        var giveMaster = option.Find("giveMaster");
         // Hidden first so a deputy leader who opens the page after the leader never sees
         // hand-over.
-        more.gameObject.SetActive(false); //  转让会长
-        Utils.Btn(more, () =>
+        giveMaster.gameObject.SetActive(false); //  转让会长
+        Utils.Btn(giveMaster, () =>
           {
               TipsManager.GetInstance().Confirm("是否确定将行会转让给" + roleName, () =>
                 {
@@ -437,7 +437,7 @@ public class Guild : MonoBehaviour
           });
         if (guildPersonSelfType == GuildPersonType.GuilderPlus)
         {
-            more.gameObject.SetActive(true);
+            giveMaster.gameObject.SetActive(true);
         }
         Utils.Find<Text>(option, "roleName").text = roleName;
     }

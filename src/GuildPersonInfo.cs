@@ -17,7 +17,7 @@ public class GuildPersonInfo : MonoBehaviour
     /// <summary>
     /// Lazy lookup so rows reused from a pool find their children once, whichever Show runs first.
     /// </summary>
-    void show()
+    void load()
     {
         if (init)
         {
@@ -33,7 +33,7 @@ public class GuildPersonInfo : MonoBehaviour
     }
     public void Show(GuildPerson person)
     {
-        show();
+        load();
         // A roster row has no accept or reject; the request overload shows them after this.
         confirm.gameObject.SetActive(false);
         cancel.gameObject.SetActive(false);

@@ -48,7 +48,7 @@ public class InstancePage : MonoBehaviour
         pageNode = transform.Find("page");
         Utils.Btn(childPageNode.Find("bg"), () =>
         {
-            loadBigWolrdList();
+            loadBigWorldList();
         });
     }
 
@@ -73,7 +73,7 @@ public class InstancePage : MonoBehaviour
         if (thisCnf == null || thisCnf.Kind != instanceType)
         {
             // 回到大世界副本界面
-            loadBigWolrdList();
+            loadBigWorldList();
             return;
         }
         LoadMapList(thisCnf);
@@ -82,7 +82,7 @@ public class InstancePage : MonoBehaviour
     /// <summary>
     /// 初始化大世界列表
     /// </summary>
-    void loadBigWolrdList()
+    void loadBigWorldList()
     {
         // Clearing thisCnf makes a later OnEnable or refresh event come back to this list instead
         // of a channel list.
@@ -180,15 +180,15 @@ public class InstancePage : MonoBehaviour
         }
         // Channel keys are sorted so rows show in ascending order; key 0 is labelled "1号" because
         // the label adds one.
-        var objectList = new List<int>(worldData.InstanceList.Keys);
-        objectList.Sort();
-        foreach (var key in objectList)
+        var channelList = new List<int>(worldData.InstanceList.Keys);
+        channelList.Sort();
+        foreach (var key in channelList)
         {
-            worldData.InstanceList.TryGetValue(key, out var cnt2);
+            worldData.InstanceList.TryGetValue(key, out var roleCnt);
             cnt = childContent.ReloadViewListWithOldChild(cnt, child =>
             {
                 Utils.Find<Text>(child, "name").text = $"{cnf.Name}{key + 1}号";
-                Utils.Find<Text>(child, "desc").text = $"当前人数 ：{cnt2}";
+                Utils.Find<Text>(child, "desc").text = $"当前人数 ：{roleCnt}";
                 Utils.Btn(child.Find("btn"), () =>
                 {
                     // Blocks entering within 5000 ms of leaving, measured from

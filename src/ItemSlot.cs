@@ -15,20 +15,20 @@ public class ItemSlot : MonoBehaviour
     private Text count;
     private Text itemName;
     private Text markText;
-    private bool get_;
+    private bool init;
     private GameObject check;
     private GameObject sellMark;
     private Item thisItem;
     private static Color blackColor = Utils.HexToColor("00005055");
 
     /// <summary>
-    /// Looks up the child parts only once. The get_ flag stops repeated Find calls when the slot is
+    /// Looks up the child parts only once. The init flag stops repeated Find calls when the slot is
     /// reused.
     /// </summary>
-    private void get()
+    private void load()
     {
-        if (get_) return;
-        get_ = true;
+        if (init) return;
+        init = true;
 
         count = Utils.Find<Text>(transform, "count");
         bgImg = Utils.Find<Image>(transform, "bg");
@@ -49,7 +49,7 @@ public class ItemSlot : MonoBehaviour
     /// </summary>
     public ItemSlot Show(Item item)
     {
-        get();
+        load();
         SetWhite();
         SetCheck(false);
         gameObject.SetActive(true);

@@ -16,19 +16,19 @@ public class Practice : MonoBehaviour
         {
             // The next level is PracticeLevel + 1; no config for it means the cap has been
             // reached.
-            var cnf1 = ConfigManager.GetConfigById<PlanTable.Saṃsāra>(ServerData.GetRoleData().PracticeLevel + 1);
-            if (cnf1 == null)
+            var nextCnf = ConfigManager.GetConfigById<PlanTable.Saṃsāra>(ServerData.GetRoleData().PracticeLevel + 1);
+            if (nextCnf == null)
             {
                 ExtentOfTips.Fly("已达最大等级");
                 return;
             }
-            if (ServerData.goldCnt < cnf1.NeedGold)
+            if (ServerData.goldCnt < nextCnf.NeedGold)
             {
                 ExtentOfTips.Fly("金币不足");
                 return;
             }
             // Item is read as a single "itemId#count" pair, so only one item kind is checked.
-            var need = cnf1.Item.Split('#');
+            var need = nextCnf.Item.Split('#');
             if (!ServerData.CheckItemEnough(Convert.ToInt32(need[0]), Convert.ToInt32(need[1])))
             {
                 ExtentOfTips.Fly($"{ConfigManager.GetConfigById<PlanTable.Item>(Convert.ToInt32(need[0])).Name}不足");
@@ -116,9 +116,9 @@ public class Practice : MonoBehaviour
 
         string[] txtArr = cnf.Item.Split('#');
         // Config item 1 is labelled as the gold cost, shown with NeedGold as its amount.
-        var itemCnd2 = ConfigManager.GetConfigById<PlanTable.Item>(1);
-        var itemCnd = ConfigManager.GetConfigById<PlanTable.Item>(Convert.ToInt32(txtArr[0]));
-        transform.Find("txtNeed").GetComponent<Text>().text = string.Format("需求物：{0}x{1}  {2}x{3}", itemCnd2.Name, cnf.NeedGold, itemCnd.Name, txtArr[1]);
+        var goldCnf = ConfigManager.GetConfigById<PlanTable.Item>(1);
+        var itemCnf = ConfigManager.GetConfigById<PlanTable.Item>(Convert.ToInt32(txtArr[0]));
+        transform.Find("txtNeed").GetComponent<Text>().text = string.Format("需求物：{0}x{1}  {2}x{3}", goldCnf.Name, cnf.NeedGold, itemCnf.Name, txtArr[1]);
     }
 
     private void OnEnable()

@@ -55,7 +55,7 @@ public class Strengthen : MonoBehaviour
             if (transform.Find("imgSlot").childCount > 0)
             {
                 ItemSlot itemSlot = transform.Find("imgSlot").GetChild(0).GetComponent<ItemSlot>();
-                ItemShow.GetInstance().OpenDailog(new Item[] { itemSlot.GetItem() }).
+                ItemShow.GetInstance().OpenDialog(new Item[] { itemSlot.GetItem() }).
                     AddBtnEvent(() =>
                     {
                         // Destroyed immediately so childCount is already zero for the later checks
@@ -155,8 +155,8 @@ public class Strengthen : MonoBehaviour
             string[] wzArr = item.Split('#');
             int itemId = Convert.ToInt32(wzArr[0]);
             int itemCnt = Convert.ToInt32(wzArr[1]);
-            var itemCnd = PlanTable.ConfigManager.GetConfigById<PlanTable.Item>(itemId);
-            curItem += string.Format(" {0}x{1}", itemCnd.Name, itemCnt);
+            var itemCnf = PlanTable.ConfigManager.GetConfigById<PlanTable.Item>(itemId);
+            curItem += string.Format(" {0}x{1}", itemCnf.Name, itemCnt);
         }
         costText.text = "需要材料：" + curItem;
     }

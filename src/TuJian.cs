@@ -103,11 +103,11 @@ public class TuJian : MonoBehaviour
         {
             return 300;
         };
-        scroll.OnPull = (etc) =>
+        scroll.OnPull = (direction) =>
         {
             var c = count;
             count++;
-            scroll.ApplyDataTo(count, 1, etc);
+            scroll.ApplyDataTo(count, 1, direction);
         };
         scroll.InitData(count);
     }

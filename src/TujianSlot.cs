@@ -15,14 +15,14 @@ public class TujianSlot : MonoBehaviour
     Text need;
     Text reward;
 
-    bool load_ = false;
+    bool init = false;
     private void load()
     {
-        if (load_)
+        if (init)
         {
             return;
         }
-        load_ = true;
+        init = true;
 
         monName = Utils.Find<Text>(transform, "monName");
         need = Utils.Find<Text>(transform, "need");
@@ -35,7 +35,7 @@ public class TujianSlot : MonoBehaviour
         gameObject.SetActive(true);
         // From here on monName is the parameter with digits removed, while this.monName is the
         // label field.
-        monName = monName.replaceAllDigt();
+        monName = monName.replaceAllDigit();
         TujianShow cnf = null;
         if (showListTmp == null)
         {
@@ -109,9 +109,9 @@ public class TujianSlot : MonoBehaviour
             {
                 // Each attribute entry is "attributeId#value", fed into one Attribute for display.
                 var attrStr = item.Split('#');
-                int.TryParse(attrStr[0], out var weight);
-                int.TryParse(attrStr[1], out var rewardWeight);
-                attrList.Add(weight, rewardWeight);
+                int.TryParse(attrStr[0], out var attrId);
+                int.TryParse(attrStr[1], out var attrValue);
+                attrList.Add(attrId, attrValue);
             }
             reward.text += extendItemShowCell.GetAttributeText(attrList);
         }

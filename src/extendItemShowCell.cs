@@ -16,7 +16,7 @@ public static class extendItemShowCell
     /// </summary>
     public static ItemShowCell OpenDialog(this Item item)
     {
-        return ItemShow.GetInstance().OpenDailog(new[] { item });
+        return ItemShow.GetInstance().OpenDialog(new[] { item });
     }
 
     public static void PutAttributeInContentView(this Attribute a, Transform content, Transform prefab)

@@ -186,7 +186,7 @@ public class ItemShow
     /// Shows name, count, enhancement level and attributes of each item; the window's button
     /// stays hidden until AddBtnEvent gives it an action.
     /// </summary>
-    public ItemShowCell OpenDailog(IList<Item> items)
+    public ItemShowCell OpenDialog(IList<Item> items)
     {
         var win = TipsManager.Open("itemShow");
         var text = "";

@@ -126,7 +126,7 @@ public static class UtilsExtend
         return string.Format("<color={0}>{1}</color>", color, text);
     }
 
-    public static string replaceAllDigt(this string s)
+    public static string replaceAllDigit(this string s)
     {
         return Regex.Replace(s, "[0-9]", "");
     }
