@@ -75,7 +75,7 @@ public class EquipCollectionSlot : MonoBehaviour
         if(cnf.Reward0.Count > 0)
         {
             LogicSer.Attribute attribute = new LogicSer.Attribute();
-            Extend.Add(attribute, (IEnumerable<string>) cnf.Reward0);
+            Extend.Add(attribute, cnf.Reward0);
             specialRewardString = extendItemShowCell.GetAttributeText(attribute);
         }
 

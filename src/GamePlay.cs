@@ -300,10 +300,8 @@ public class GamePlay:MonoBehaviour
 
             if (battle.RoleMap.Count == 0) return;
 
-            foreach (var v in battle.RoleMap.Values)
+            foreach (var role in battle.RoleMap.Values)
             {
-                var role = v;
-
                 LogicSer.RoleBaseInfo kind = role.roleNetBean.BattleKind;
 
                 if (kind.RoleKind == LogicSer.RoleKind.RoleTypeMonster) continue;

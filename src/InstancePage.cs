@@ -116,7 +116,7 @@ public class InstancePage : MonoBehaviour
                         }
                         else
                         {
-                            pkInfo = (cnf.PkPunish ? "战斗地图".ColorText("red") : "PK地图".ColorText("yellow")) ?? "";
+                            pkInfo = cnf.PkPunish ? "战斗地图".ColorText("red") : "PK地图".ColorText("yellow");
                         }
                     }
                     else

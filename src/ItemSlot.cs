@@ -32,9 +32,9 @@ public class ItemSlot : MonoBehaviour
 
         count = Utils.Find<Text>(transform, "count");
         bgImg = Utils.Find<Image>(transform, "bg");
-        check = transform.Find("check")!.gameObject;
+        check = transform.Find("check").gameObject;
         itemName = Utils.Find<Text>(transform, "name");
-        sellMark = transform.Find("page")!.gameObject;
+        sellMark = transform.Find("page").gameObject;
         markText = Utils.Find<Text>(sellMark, "takeMark/Text");
     }
 
@@ -142,7 +142,7 @@ public class ItemSlot : MonoBehaviour
 
     public void SetTakeMark(bool show)
     {
-        sellMark.gameObject.SetActive(show);
+        sellMark.SetActive(show);
     }
 
     public void SetMarkTipsText(string tips)
@@ -200,8 +200,7 @@ public class ItemSlot : MonoBehaviour
     /// </summary>
     public ItemSlot ResetSmallSize(int size)
     {
-        Vector2 scale = new Vector2(size, size);
-        GetComponent<RectTransform>().sizeDelta = scale;
+        GetComponent<RectTransform>().sizeDelta = new Vector2(size, size);
         return this;
     }
 }

@@ -217,8 +217,7 @@ public class Strengthen : MonoBehaviour
                 }
             }
         }
-        var sum = 4;
-        for (var i = 0; i < sum; i++)
+        for (var i = 0; i < 4; i++)
         {
             if (i >= findArr.Count)
             {

@@ -50,7 +50,7 @@ public class TuJian : MonoBehaviour
         LogicService.GetInstance().net.RegistFunc<ResTujianData>(MsgId.TujianData, (ResTujianData res) =>
         {
             loadAll(res);
-        }); ;
+        });
     }
 
     private void OnEnable()
@@ -105,7 +105,6 @@ public class TuJian : MonoBehaviour
         };
         scroll.OnPull = (direction) =>
         {
-            var c = count;
             count++;
             scroll.ApplyDataTo(count, 1, direction);
         };

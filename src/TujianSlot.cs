@@ -100,7 +100,7 @@ public class TujianSlot : MonoBehaviour
             int.TryParse(rewardStr[0], out var itemId);
             var itemCnf = itemId.GetConfigById<PlanTable.Item>();
             reward.text += (rewardStr.Length == 2 ? itemCnf.Name + "*" + rewardStr[1] : "") + "\n";
-        };
+        }
 
         if (cnf.RewardAttribute != null && cnf.RewardAttribute.Count > 0)
         {
